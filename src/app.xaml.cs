@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using System.Text;
@@ -82,6 +83,23 @@ namespace Main
         protected override void OnStartup(StartupEventArgs e)
         {
             ReadCommandLine(e);
+            StartAudioUpdates();
+        }
+
+        /// <summary>
+        /// Outside an XNA Game nothing updates the audio: finished sounds are only handed back by
+        /// FrameworkDispatcher.Update, and without it playing stops after a few hundred cues.
+        /// </summary>
+        private void StartAudioUpdates()
+        {
+            DispatcherTimer audioTimer = new DispatcherTimer();
+            audioTimer.Interval = TimeSpan.FromMilliseconds(50);
+            audioTimer.Tick += delegate
+            {
+                Engine.Update();
+                FrameworkDispatcher.Update();
+            };
+            audioTimer.Start();
         }
 
         private void ReadCommandLine(StartupEventArgs e)
@@ -118,6 +136,12 @@ namespace Main
                 ScalesPath.Append(CommandLine);
                 ScalesPath.Append(" Scales.txt");
 
+                // Saving writes a name only under its "key:X:" header, so a missing list starts
+                // as the template with one header per key.
+                Directory.CreateDirectory(UserPath);
+                CreateList(ChordPath.ToString());
+                CreateList(ScalesPath.ToString());
+
                 string instumentPath = "Data\\Instruments\\" + CommandLine + "\\";
                 // The folder and both bank files share the instrument name. For example, "Belrono"
                 // loads Data\Instruments\Belrono\Belrono.xsb and Belrono.xwb.
@@ -131,6 +155,14 @@ namespace Main
 
                 tuner.Setup();
                 chords.Setup();
+            }
+        }
+
+        private void CreateList(string path)
+        {
+            if (!Reader.Exists(path))
+            {
+                File.Copy(AppDomain.CurrentDomain.BaseDirectory + "Data\\Shared\\Empty list.txt", path);
             }
         }
 

@@ -8,8 +8,6 @@ using System.Windows;
 
 namespace Main.Common
 {
-    public delegate void SelectedItemChangedHandler(bool b);
-
     /// <summary>
     /// Holds string layout, fretboard geometry and the chord or scale items being edited. Sizes are
     /// in pixels except frets.
@@ -206,8 +204,8 @@ namespace Main.Common
 
             double fromTop = 4;
             double sR = Slope * 2d / Strings.Count;
-            // Uses 0.08 of the height as the top margin, while Setup uses 0.06.
-            double top = 0.08 * Height;
+            // Uses 0.06 of the height as the top margin, as Setup does.
+            double top = 0.06 * Height;
             double bottom = Height - 2 * top;
             double space;
             double doubleX = bottom * 0.04;

@@ -3,10 +3,6 @@ namespace Main.Common
     using System;
     using System.IO;
 
-    internal delegate void LineRead(string input);
-
-    internal delegate void LineReadWithKey(string input, string key);
-
     /// <summary>
     /// All state is static, so only one read and one write can be in progress at a time.
     /// </summary>

@@ -1,4 +1,3 @@
-using Main.Controls.Metronome;
 using System.Windows.Controls;
 
 namespace Main.Controls.Menu

@@ -4,10 +4,6 @@ namespace Main.Controls.Menu
     using System.Windows.Controls;
     using System.Windows.Media.Animation;
 
-    public delegate void ButtonClickHandler(Button sender);
-
-    public delegate void SelectedHandler(UserControl uc);
-
     /// <summary>
     /// Interaction logic for MainMenu.xaml
     /// </summary>

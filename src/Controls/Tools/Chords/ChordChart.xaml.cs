@@ -176,12 +176,11 @@ namespace Main.Controls.Tools.Chords
         }
 
         /// <summary>
-        /// The XAML headers are "New Chord" and "New Scale", so the test against "Chord" never
-        /// matches and both take the else branch.
+        /// The XAML headers are "New Chord" and "New Scale"; any other header makes a scale.
         /// </summary>
         private void NewItem(object sender, EventArgs e)
         {
-            if ((((sender as MenuItem).Header.Equals("Chord"))))
+            if ((((sender as MenuItem).Header.Equals("New Chord"))))
             {
                 App.instrument.CreateEmptyItem(true);
             }

@@ -2,6 +2,10 @@ using System;
 namespace Main.Controls.Tools.Metronome
 {
 	public delegate void Done(object sender);
+	/// <summary>
+	/// The multimedia timer's callback (winmm's TIMECALLBACK).
+	/// </summary>
+	public delegate void TimeProc(int id, int msg, IntPtr user, IntPtr param1, IntPtr param2);
     
     public enum TimerMode
     {

@@ -12,8 +12,7 @@ namespace Main.Controls.Tools.Metronome
     public partial class Metronome : UserControl
     {
         /// <summary>
-        /// Period is taken straight from the BPM slider value, so the number of beats per minute is
-        /// used as the tick interval.
+        /// Period is one beat in milliseconds: 60000 divided by the BPM slider value.
         /// </summary>
         private Timer timer;
         private TimeSpan tabPrev;
@@ -34,7 +33,7 @@ namespace Main.Controls.Tools.Metronome
             this.MouseUp += new MouseButtonEventHandler(this.Metronome_MouseUp);
 
             this.timer = new Timer();
-            this.timer.Period = (int)this.slider1.Value;
+            this.timer.Period = 60000 / (int)this.slider1.Value;
             this.timer.Mode = TimerMode.Periodic;
             this.timer.Resolution = 0;
             this.timer.Tick += new EventHandler(this.Tick);
@@ -132,13 +131,13 @@ namespace Main.Controls.Tools.Metronome
             if (this.timer.IsRunning)
             {
                 this.timer.Stop();
-                this.timer.Period = (int)this.slider1.Value;
+                this.timer.Period = 60000 / (int)this.slider1.Value;
                 this.stick1.SetTime(this.timer.Period);
                 this.timer.Start();
             }
             else
             {
-                this.timer.Period = (int)this.slider1.Value;
+                this.timer.Period = 60000 / (int)this.slider1.Value;
             }
 
             e.Handled = true;
@@ -149,13 +148,13 @@ namespace Main.Controls.Tools.Metronome
             if (this.timer.IsRunning)
             {
                 this.timer.Stop();
-                this.timer.Period = (int)this.slider1.Value;
+                this.timer.Period = 60000 / (int)this.slider1.Value;
                 this.timer.Start();
                 this.stick1.SetTime(this.timer.Period);
             }
             else
             {
-                this.timer.Period = (int)this.slider1.Value;
+                this.timer.Period = 60000 / (int)this.slider1.Value;
             }
 
             (this.Resources["FadeOutSpeed"] as Storyboard).Begin(this);

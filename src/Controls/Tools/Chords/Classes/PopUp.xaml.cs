@@ -3,10 +3,6 @@ namespace Main.Controls.Tools.Chords.Classes
     using System.Windows;
     using System.Windows.Controls;
 
-    public delegate void Doned(object sender, string str1, string str2);
-
-    public delegate void EmptyTextHandler();
-
     /// <summary>
     /// Interaction logic for PopUp.xaml
     /// </summary>
