@@ -58,9 +58,9 @@ namespace Main
             AppDomain.CurrentDomain.BaseDirectory + "\\Data\\Instruments\\";
 
         /// <summary>
-        /// These relative paths resolve against the current working directory. They load while the
-        /// App type initialises, so the shared XACT files must be there before any App member is
-        /// used.
+        /// These relative paths resolve against the program's folder (MonoGame's TitleContainer).
+        /// They load while the App type initialises, so the shared XACT files must be there before
+        /// any App member is used.
         /// </summary>
         private readonly static AudioEngine Engine = new AudioEngine("Data\\Shared\\Audio.xgs");
         private readonly static WaveBank guiWavebank = new WaveBank(Engine, "Data\\Shared\\GUI.xwb");
