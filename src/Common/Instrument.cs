@@ -259,7 +259,7 @@ namespace Main.Common
             // This is the distance from the nut to the last fret. With scale 1200 and 22 frets it
             // is 1200 − 1200/2^(22/12) ≈ 856.
             get { return scale - scale / (float)Math.Pow(2, numberOfFrets / 12f); }
-            set { scale = value; }
+            set { scale = value / (1 - 1 / (float)Math.Pow(2, numberOfFrets / 12f)); }
         }
         public int TypeOfWood
         {

@@ -155,8 +155,8 @@ namespace Main.Controls.Tools.Chords
 
         /// <summary>
         /// The Draw surface is rebuilt rather than updated, because Instrument.Zoom changes scale,
-        /// height and note size that Draw used on creation. Note X coordinates are then recomputed
-        /// for the new scale.
+        /// height and note size that Draw used on creation. Note X and Y coordinates are then
+        /// recomputed for the new scale.
         /// </summary>
         private void Zoom(object sender, MouseButtonEventArgs e)
         {

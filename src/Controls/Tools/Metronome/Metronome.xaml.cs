@@ -201,6 +201,7 @@ namespace Main.Controls.Tools.Metronome
         private void ThisUnloaded(object sender, RoutedEventArgs e)
         {
             (this.Resources["PowerOf"] as Storyboard).Begin(this);
+            this.timer.Stop();
         }
 
         private void whiteLabel3_MouseUp(object sender, System.Windows.Input.MouseButtonEventArgs e)

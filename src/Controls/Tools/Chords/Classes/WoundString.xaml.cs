@@ -28,7 +28,7 @@ namespace Main.Controls.Tools.Chords.Classes
 			X2 = App.instrument.Width-2;
 			TransLine.X2 = App.instrument.Width;
 			TransLine.Y1 = this.Y2;
-			this.nr = nr;
+			this.Nr = nr;
 			this.Name = name;
 			this.Gauge = Gauge;
 			this.color = color;
@@ -106,7 +106,7 @@ namespace Main.Controls.Tools.Chords.Classes
 			TransLine.StrokeThickness = App.instrument.Height/App.instrument.NrOfStrings();
 		}
 		/// <summary>
-		/// Brown, silver and nylon map to brushes in the resources. The partner string always
+		/// Brown, silver, nylon and red map to brushes in the resources. The partner string always
 		/// copies this stroke.
 		/// </summary>
 		public void SetColor()
@@ -118,6 +118,8 @@ namespace Main.Controls.Tools.Chords.Classes
 				colorString = "Silver";
 			if(Color == Colors.nylon)
 				colorString = "Nylon";		
+			if(Color == Colors.red)
+				colorString = "Red";
 
 			Stroke = this.Resources[colorString] as SolidColorBrush;
 			if(Sister != null)

@@ -34,7 +34,11 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
         {
             Note note = new Note(stringNr, fretNr);
             // Requires Instrument.fretboard to be loaded by AddFiles, because SetFile reads it.
-            note.XCoord = Helper.GetCoord(fretNr);
+            // Fret −1 is drawn at the fret 0 position.
+            if (fretNr == -1)
+                note.XCoord = Helper.GetCoord(fretNr + 1);
+            else
+                note.XCoord = Helper.GetCoord(fretNr);
             Helper.SetYCoordinate(note);
             SetFile(note, fretNr);
             notes.Insert(notes.Count, note);
@@ -72,7 +76,11 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
         {
             foreach (Note item in notes)
             {
-                item.XCoord = Helper.GetCoord(item.FretNr);
+                if (item.FretNr == -1)
+                    item.XCoord = Helper.GetCoord(item.FretNr + 1);
+                else
+                    item.XCoord = Helper.GetCoord(item.FretNr);
+                Helper.SetYCoordinate(item);
             }
         }
 
