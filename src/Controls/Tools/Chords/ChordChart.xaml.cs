@@ -244,7 +244,7 @@ namespace Main.Controls.Tools.Chords
                 {
                     PlayerItem item = App.instrument.GetSelectedItem();
                     if ((item != null) && (item.IsSaved))
-                        Helper2.DeleteItem(item, LoadItem.selectedObjectGui);
+                        DeleteHelper.DeleteItem(item, LoadItem.selectedObjectGui);
 
                     App.instrument.DeleteItem(item.Guid);
                     CheckAlternate();
@@ -270,7 +270,7 @@ namespace Main.Controls.Tools.Chords
                 {
                     NewSaveItem save = new NewSaveItem(App.instrument.GetSelectedItem());
                     canvas1.Children.Add(save);
-                    save.closed += sav_done;
+                    save.closed += SaveClosed;
                 }
                 
             }
@@ -284,14 +284,14 @@ namespace Main.Controls.Tools.Chords
         /// On success a new empty item of the same kind replaces the saved one, and the mode stays
         /// safe. The dialog is removed from the canvas whether or not it saved.
         /// </summary>
-        private void sav_done(object sender, bool result)
+        private void SaveClosed(object sender, bool result)
         {
             if (result == true)
             {
                 UpdateSaveDelete();
 
                 NewSaveItem save = sender as NewSaveItem;
-                save.closed -= sav_done;
+                save.closed -= SaveClosed;
 
                 bool isChord = App.instrument.GetSelectedItem().IsChord;
                 Announce.Announce("Saved.");

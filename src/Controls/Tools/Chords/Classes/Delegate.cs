@@ -9,11 +9,11 @@ namespace Main.Controls.Tools.Chords.Classes
 	/// Carries the hit line that was right-clicked on a string.
 	/// </summary>
 	public delegate void TransClicked(Line sender, MouseEventArgs e);
-	public delegate void Doned(object sender, string name, string desc);
+	public delegate void PopUpClosedHandler(object sender, string name, string desc);
 	/// <summary>
 	/// Carries the player items that were present when the dialog closed.
 	/// </summary>
 	public delegate void ClosedEventHandler(object sender, List<PlayerItem.PlayerItem> items);
-	public delegate void ClosedEventHandler2(object sender, bool result);
+	public delegate void SaveClosedHandler(object sender, bool result);
 	public delegate void EmptyTextHandler();
 }

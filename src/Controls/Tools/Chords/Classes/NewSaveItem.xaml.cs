@@ -19,7 +19,7 @@ namespace Main.Controls.Tools.Chords.Classes
     {
         #region Variables & constructor
 
-        public event ClosedEventHandler2 closed;
+        public event SaveClosedHandler closed;
 
         public PlayerItem.PlayerItem item;
 
@@ -201,7 +201,7 @@ namespace Main.Controls.Tools.Chords.Classes
             e.Handled = true;
         }
 
-        private void pop_closed(object sender, string name, string desc)
+        private void PopUpClosed(object sender, string name, string desc)
         {
             Grid.Children.Remove(sender as PopUp);
             if (!string.IsNullOrEmpty(name))
@@ -258,7 +258,7 @@ namespace Main.Controls.Tools.Chords.Classes
         private void PopUpShow(object sender, MouseButtonEventArgs e)
         {
             PopUp p = new PopUp();
-            p.closed += pop_closed;
+            p.closed += PopUpClosed;
             Grid.Children.Add(p);
         }
         #endregion

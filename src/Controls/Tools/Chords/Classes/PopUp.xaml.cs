@@ -14,7 +14,7 @@ namespace Main.Controls.Tools.Chords.Classes
         /// </summary>
         private bool emptyText = true;
 
-        public event Doned closed;
+        public event PopUpClosedHandler closed;
 
         public event EmptyTextHandler empty;
 

@@ -14,7 +14,7 @@ namespace Main.Controls.Tools.Chords
     /// the original with it. State sits in static fields for the RecieveText callback, so calls
     /// must not overlap.
     /// </summary>
-    class Helper2
+    class DeleteHelper
     {
         private static string objGui;
         private static PlayerItem item;
