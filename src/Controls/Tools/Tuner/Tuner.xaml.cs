@@ -64,7 +64,7 @@ namespace Main.Controls.Tools.Tuner
 			}
 		}
 
-		private void ContextMenu_MouseUp(object sender, MouseButtonEventArgs e)
+		private void whiteLabel1_MouseUp(object sender, MouseButtonEventArgs e)
 		{
             whiteLabel1.ContextMenu.IsOpen = true;
 		}
@@ -73,7 +73,7 @@ namespace Main.Controls.Tools.Tuner
 		/// Only clicks on a MenuItem change the selection, and the previous item is unchecked
 		/// first.
 		/// </summary>
-		private void ContextMenu_MouseUp_1(object sender, MouseButtonEventArgs e)
+		private void ContextMenu_MouseUp(object sender, MouseButtonEventArgs e)
 		{
 			if(e.Source is MenuItem)
 			{

@@ -165,7 +165,7 @@ namespace Main.Controls.Tools.Chords.Classes
             }
         }
 
-        private void label1_MouseUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        private void whiteLabel2_MouseUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             this.whiteLabel2.ContextMenu.IsOpen = true;
             e.Handled = true;
@@ -181,7 +181,7 @@ namespace Main.Controls.Tools.Chords.Classes
             }
         }
 
-        private void ContextMenu_MouseUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        private void KeyMenu_MouseUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             if (e.Source is MenuItem)
             {
@@ -191,7 +191,7 @@ namespace Main.Controls.Tools.Chords.Classes
             }
         }
 
-        private void ContextMenu_MouseUp_1(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        private void TypeMenu_MouseUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             this.selectedType = e.Source as MenuItem;
 

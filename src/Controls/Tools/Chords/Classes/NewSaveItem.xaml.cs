@@ -35,7 +35,7 @@ namespace Main.Controls.Tools.Chords.Classes
             this.item = item;
             // Save stays faded until a list entry is selected, and listBox2_SelectionChanged fades
             // it in.
-            Load.FadeOut();
+            Save.FadeOut();
 
             if (item.IsChord) { label6.Content = "Save Chord As..."; }
             else { label6.Content = "Save Scale As..."; }
@@ -159,7 +159,7 @@ namespace Main.Controls.Tools.Chords.Classes
         {
             if (e.AddedItems.Count > 0)
             {
-                Load.FadeIn();
+                Save.FadeIn();
                 NewLoadObject obj = e.AddedItems[0] as NewLoadObject;
                 label1.Content = "Name: " + obj.Name;
                 label4.Content = "Alternates: " + obj.NrOfAlternates.ToString();
@@ -185,14 +185,14 @@ namespace Main.Controls.Tools.Chords.Classes
             }
             else
             {
-                Load.FadeOut();
+                Save.FadeOut();
                 label4.Content = "Alternates: ";
                 label5.Content = "Description: ";
                 label1.Content = "Name: ";
             }
         }
 
-        private void label1_MouseUp(object sender, MouseButtonEventArgs e)
+        private void whiteLabel2_MouseUp(object sender, MouseButtonEventArgs e)
         {
             ContextMenu contextMenu = (sender as WhiteLabel).ContextMenu;
             contextMenu.PlacementTarget = this;
