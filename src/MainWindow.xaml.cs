@@ -19,7 +19,7 @@ namespace Main
             this.Content = App.fader;
 
             App.menu.selected += new SelectedHandler(App.fader.Show);
-            App.fader.Show(App.sponser);
+            App.fader.Show(App.sponsor);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Main
         /// </summary>
         public const string Version = "3.0.3";
 
-        public readonly static Schertler sponser = new Schertler();
+        public readonly static Schertler sponsor = new Schertler();
         public readonly static Instrument instrument = new Instrument();
         public readonly static Fader fader = new Fader();
         public readonly static MusicPlayer player = new MusicPlayer();
@@ -142,13 +142,13 @@ namespace Main
                 CreateList(ChordPath.ToString());
                 CreateList(ScalesPath.ToString());
 
-                string instumentPath = "Data\\Instruments\\" + CommandLine + "\\";
+                string instrumentPath = "Data\\Instruments\\" + CommandLine + "\\";
                 // The folder and both bank files share the instrument name. For example, "Belrono"
                 // loads Data\Instruments\Belrono\Belrono.xsb and Belrono.xwb.
                 instrumentSoundbank = new SoundBank(Engine,
-                    instumentPath + CommandLine + ".xsb");
+                    instrumentPath + CommandLine + ".xsb");
                 instrumentWavebank = new WaveBank(Engine,
-                    instumentPath + CommandLine + ".xwb");
+                    instrumentPath + CommandLine + ".xwb");
 
                 // This must run after SettingsFile is filled, because it reads from that path.
                 CreateInstrument(CommandLine);

@@ -82,7 +82,7 @@ namespace Main.Common
                 w.Nr = i + 1;
                 w.SetTop(space * i + top, doubleX * 2);
                 w.Y1 = fromTop;
-                w.SetTransparentLineThicknes();
+                w.SetTransparentLineThickness();
                 fromTop -= sR;
 
             }

@@ -244,7 +244,7 @@ namespace Main.Controls.Tools.Chords
                 {
                     PlayerItem item = App.instrument.GetSelectedItem();
                     if ((item != null) && (item.IsSaved))
-                        DeleteHelper.DeleteItem(item, LoadItem.selectedObjectGui);
+                        DeleteHelper.DeleteItem(item, LoadItem.selectedObjectGuid);
 
                     App.instrument.DeleteItem(item.Guid);
                     CheckAlternate();

@@ -15,7 +15,7 @@ namespace Main.Controls.Tools.Metronome
         /// Period is one beat in milliseconds: 60000 divided by the BPM slider value.
         /// </summary>
         private Timer timer;
-        private TimeSpan tabPrev;
+        private TimeSpan tapPrev;
         private bool AnimationRunning;
         private bool SpeedSliderShowing;
         /// <summary>
@@ -79,7 +79,7 @@ namespace Main.Controls.Tools.Metronome
             {
                 if (this.timer.IsRunning)
                 {
-                    (this.Resources["PowerOf"] as Storyboard).Begin(this);
+                    (this.Resources["PowerOff"] as Storyboard).Begin(this);
                     // Resetting count makes the next start begin on the accented beat.
                     this.count = this.beat;
                     this.timer.Stop();
@@ -108,7 +108,7 @@ namespace Main.Controls.Tools.Metronome
             // BPM.
             TimeSpan timeStamp = DateTime.Now.TimeOfDay;
 
-            double secDiff = timeStamp.TotalSeconds - this.tabPrev.TotalSeconds;
+            double secDiff = timeStamp.TotalSeconds - this.tapPrev.TotalSeconds;
             // A first tap, or taps across midnight, give a huge or negative gap; the clamp below
             // keeps the result within the slider's 40–208 range.
             int bpmCalc = (int)(60.0 / secDiff);
@@ -124,7 +124,7 @@ namespace Main.Controls.Tools.Metronome
 
             this.slider1.Value = bpmCalc;
 
-            this.tabPrev = timeStamp;
+            this.tapPrev = timeStamp;
 
             // The timer is restarted so the new period takes effect and the stick animation stays
             // in step with it.
@@ -200,7 +200,7 @@ namespace Main.Controls.Tools.Metronome
 
         private void ThisUnloaded(object sender, RoutedEventArgs e)
         {
-            (this.Resources["PowerOf"] as Storyboard).Begin(this);
+            (this.Resources["PowerOff"] as Storyboard).Begin(this);
             this.timer.Stop();
         }
 

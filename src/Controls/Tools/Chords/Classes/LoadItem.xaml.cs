@@ -14,7 +14,7 @@ namespace Main.Controls.Tools.Chords.Classes
     /// </summary>
     public partial class LoadItem : UserControl
     {
-        public static string selectedObjectGui = string.Empty;
+        public static string selectedObjectGuid = string.Empty;
         private MenuItem selectedKey;
         private MenuItem selectedType;
         private string type = " Chords.txt";
@@ -62,7 +62,7 @@ namespace Main.Controls.Tools.Chords.Classes
         /// Called per line of the saved file: a "name:" line selects a record by Guid, and the
         /// following lines up to a "key:" line are its alternates.
         /// </summary>
-        private void RecieveRealLoadText(string input)
+        private void ReceiveRealLoadText(string input)
         {
             if (input.Contains("name:"))
             {
@@ -117,7 +117,7 @@ namespace Main.Controls.Tools.Chords.Classes
             {
                 // item is kept from a previous load when nothing is selected now.
                 this.item = this.listBox2.SelectedItem as NewLoadObject;
-                selectedObjectGui = this.item.Guid;
+                selectedObjectGuid = this.item.Guid;
             }
 
             if (this.item != null)
@@ -125,7 +125,7 @@ namespace Main.Controls.Tools.Chords.Classes
                 this.items = new List<PlayerItem.PlayerItem>();
                 // This read uses the instrument name in the path, while LoadList uses
                 // App.CommandLine.
-                Reader.Read(App.UserPath + App.instrument.Name + this.type, new LineRead(this.RecieveRealLoadText));
+                Reader.Read(App.UserPath + App.instrument.Name + this.type, new LineRead(this.ReceiveRealLoadText));
                 // closed receives a fresh list, empty if no lines matched the selected Guid.
                 this.closed(this, this.items);
             }

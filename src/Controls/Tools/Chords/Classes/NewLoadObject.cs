@@ -10,12 +10,12 @@ namespace Main.Controls.Tools.Chords.Classes
         private string name;
         private string description;
         private string guid;
-        private bool newlycreated;
+        private bool newlyCreated;
 
-        public bool Newlycreated
+        public bool NewlyCreated
         {
-            get { return this.newlycreated; }
-            set { this.newlycreated = value; }
+            get { return this.newlyCreated; }
+            set { this.newlyCreated = value; }
         }
 
         public string Key

@@ -91,11 +91,11 @@ namespace Main.Controls.Tools.Chords.Classes
         /// Called for each piece of the file at url while it is copied to temp.txt. The input is
         /// echoed first, so anything added lands after the line that triggered it.
         /// </summary>
-        private void TextRecieverSave(string input)
+        private void TextReceiverSave(string input)
         {
             Reader.Write(input);
 
-            if (obj2.Newlycreated)
+            if (obj2.NewlyCreated)
             {
                 // rightKey changes only on lines containing "key:" and must match exactly, e.g.
                 // "key:C:". It stays set until the next key line.
@@ -148,7 +148,7 @@ namespace Main.Controls.Tools.Chords.Classes
                 // The copy goes to temp.txt first. The writer is closed before Reader.Replace
                 // runs.
                 Reader.OpenWriter(App.UserPath + "\\temp.txt");
-                Reader.Read(url, TextRecieverSave);
+                Reader.Read(url, TextReceiverSave);
                 Reader.CloseWriter();
                 Reader.Replace();
                 closed(this, true);
@@ -211,9 +211,9 @@ namespace Main.Controls.Tools.Chords.Classes
                 obj1.Guid = Guid.NewGuid().ToString();
                 obj1.Key = selectedKey.Header.ToString();
                 obj1.Name = name;
-                obj1.Newlycreated = true;
+                obj1.NewlyCreated = true;
 
-                bool nameExcists = false;
+                bool nameExists = false;
 
                 // Names are compared ignoring case, so "Am" matches "AM". In that case the
                 // existing entry is selected and obj1 is dropped.
@@ -222,10 +222,10 @@ namespace Main.Controls.Tools.Chords.Classes
                     if (obj2.Name.Equals(name, StringComparison.OrdinalIgnoreCase))
                     {
                         listBox2.SelectedItem = obj2;
-                        nameExcists = true;
+                        nameExists = true;
                     }
                 }
-                if (nameExcists)
+                if (nameExists)
                 {
                     MessageBox.Show("Name already excists. Description will be discarded.",
                         App.AppTitle, MessageBoxButton.OK, MessageBoxImage.Asterisk);

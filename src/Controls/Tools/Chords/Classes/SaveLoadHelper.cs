@@ -36,7 +36,7 @@ namespace Main.Controls.Tools.Chords.Classes
         /// key. Each "name:" line then starts a new object, and any other line adds alternates to
         /// the latest one.
         /// </summary>
-        private static void TextReciever(string input, string selectedKeyName)
+        private static void TextReceiver(string input, string selectedKeyName)
         {
             if (string.IsNullOrEmpty(input))
             { }
@@ -76,7 +76,7 @@ namespace Main.Controls.Tools.Chords.Classes
         public static List<NewLoadObject> LoadToList(string Key, string url)
         {
             listNewLoadObjects.Clear();
-            Reader.Read(url, TextReciever, Key);
+            Reader.Read(url, TextReceiver, Key);
             return listNewLoadObjects;
         }
 

@@ -101,7 +101,7 @@ namespace Main.Controls.Tools.Chords.Classes
 		/// <summary>
 		/// Makes each hit line as thick as one string's share of the instrument height.
 		/// </summary>
-		public void SetTransparentLineThicknes()
+		public void SetTransparentLineThickness()
 		{
 			TransLine.StrokeThickness = App.instrument.Height/App.instrument.NrOfStrings();
 		}

@@ -69,7 +69,7 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
 		/// flipTrans is static, so every PlayNote shares one ScaleTransform and this sets the flip
 		/// for all of them at once. -1 mirrors an axis and 1 leaves it as is.
 		/// </summary>
-		public void Rotatenote(int x, int y)
+		public void RotateNote(int x, int y)
 		{
 			RenderTransformOrigin = new Point(0.5, 0.5);
 			flipTrans.ScaleX = x;
@@ -140,7 +140,7 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
 			textBlock.Text = name;
 
 			if(rotated)
-				Rotatenote(-1, 1);
+				RotateNote(-1, 1);
 
 			Streng = streng;
 			Canvas.SetTop(this, GetTop());

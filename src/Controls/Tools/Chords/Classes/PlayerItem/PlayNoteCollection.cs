@@ -100,7 +100,7 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
 				for(int j = 0; j <= x_upper_bound; j++)
 				{
 					if(fretBoard[i,j] != null)
-                        fretBoard[i,j].Rotatenote(x,y);
+                        fretBoard[i,j].RotateNote(x,y);
 				}
 			}
         }
