@@ -36,7 +36,7 @@ namespace Main.Common
         private List<PlayerItem> playerItems = new List<PlayerItem>();
 
         /// <summary>
-        /// Expects a line like "note,color,height," with a trailing comma, because each field is
+        /// Expects a line like "note,color,gauge," with a trailing comma, because each field is
         /// read up to the next comma.
         /// </summary>
         public void AddString(string input)
@@ -44,12 +44,12 @@ namespace Main.Common
 
             string note = GetValueFromString(ref input);
             WoundString.Colors color = (WoundString.Colors)Convert.ToInt16(GetValueFromString(ref input));
-            int fheight = Convert.ToInt16(GetValueFromString(ref input));
+            int gauge = Convert.ToInt16(GetValueFromString(ref input));
 
-            WoundString w = new WoundString(0, note, color, fheight);
+            WoundString w = new WoundString(0, note, color, gauge);
             Strings.Add(w);
             if (StringDoubles)
-                w.Sister = new WoundString(0, note, color, fheight);
+                w.Sister = new WoundString(0, note, color, gauge);
 
 
         }
@@ -64,7 +64,7 @@ namespace Main.Common
             double fromTop = 4;
             // Strings slant by a total of 2*Slope over the string count. With 6 strings each
             // string starts 8/6 ≈ 1.33 lower in Y1 than the next.
-            double sR = Slope * 2d / Strings.Count;
+            double slopeStep = Slope * 2d / Strings.Count;
             double top = 0.06 * Height;
             double bottom = Height - 2 * top;
             double space;
@@ -83,7 +83,7 @@ namespace Main.Common
                 w.SetTop(space * i + top, doubleX * 2);
                 w.Y1 = fromTop;
                 w.SetTransparentLineThickness();
-                fromTop -= sR;
+                fromTop -= slopeStep;
 
             }
 
@@ -102,22 +102,22 @@ namespace Main.Common
             return returnValue;
         }
 
-        public void AddFiles(string strings)
+        public void AddFiles(string frets)
         {
 
             // The count assumes a trailing comma: "0,5,10," splits into 4 parts and gives 3
             // entries.
-            fretboard = new int[strings.Split(',').Length - 1];
+            fretboard = new int[frets.Split(',').Length - 1];
             string val;
 
             int i = 0;
 
-            while (strings.Length >= 1)
+            while (frets.Length >= 1)
             {
-                val = strings.Substring(0, strings.IndexOf(','));
+                val = frets.Substring(0, frets.IndexOf(','));
                 fretboard[i] = Convert.ToInt16(val);
 
-                strings = strings.Substring(strings.IndexOf(',') + 1);
+                frets = frets.Substring(frets.IndexOf(',') + 1);
                 i++;
             }
 
@@ -136,7 +136,7 @@ namespace Main.Common
                 if (item.Guid == g)
                 {
                     playerItems.RemoveAt(i);
-                    i = (playerItems.Count + 1);
+                    i = playerItems.Count + 1;
                 }
             }
             SetSelectedItem(1000);
@@ -145,11 +145,11 @@ namespace Main.Common
         public void CreateEmptyItem(bool IsChord)
         {
             playerItems.Clear();
-            PlayerItem newpi = new PlayerItem();
-            newpi.IsChord = IsChord;
-            newpi.IsSaved = false;
-            newpi.CreateEmptyItem(App.instrument.Strings.Count);
-            playerItems.Add(newpi);
+            PlayerItem newItem = new PlayerItem();
+            newItem.IsChord = IsChord;
+            newItem.IsSaved = false;
+            newItem.CreateEmptyItem(App.instrument.Strings.Count);
+            playerItems.Add(newItem);
 
             SetSelectedItem(1000);
         }
@@ -203,7 +203,7 @@ namespace Main.Common
             }
 
             double fromTop = 4;
-            double sR = Slope * 2d / Strings.Count;
+            double slopeStep = Slope * 2d / Strings.Count;
             // Uses 0.06 of the height as the top margin, as Setup does.
             double top = 0.06 * Height;
             double bottom = Height - 2 * top;
@@ -220,7 +220,7 @@ namespace Main.Common
                 w = Strings[i];
 
                 w.Update(space * i + top, fromTop, App.instrument.Width - 2, doubleX * 2);
-                fromTop -= sR;
+                fromTop -= slopeStep;
             }
         }
 

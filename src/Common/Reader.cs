@@ -13,7 +13,7 @@ namespace Main.Common
         private static string readInput;
         private static FileInfo writeFile;
         private static StreamWriter writer;
-        private static FileInfo dirInf;
+        private static FileInfo checkFile;
 
         public static void OpenWriter(string path)
         {
@@ -81,9 +81,9 @@ namespace Main.Common
 
         public static bool Exists(string str)
         {
-            dirInf = new FileInfo(str);
+            checkFile = new FileInfo(str);
 
-            if (dirInf.Exists)
+            if (checkFile.Exists)
             {
                 return true;
             }

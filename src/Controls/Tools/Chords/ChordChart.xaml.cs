@@ -180,7 +180,7 @@ namespace Main.Controls.Tools.Chords
         /// </summary>
         private void NewItem(object sender, EventArgs e)
         {
-            if ((((sender as MenuItem).Header.Equals("New Chord"))))
+            if ((sender as MenuItem).Header.Equals("New Chord"))
             {
                 App.instrument.CreateEmptyItem(true);
             }

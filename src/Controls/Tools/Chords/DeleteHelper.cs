@@ -49,10 +49,10 @@ namespace Main.Controls.Tools.Chords
         {
             if (last)
             {
-                if ((!(input.Contains(item.Guid.ToString())) && (!(input.Contains(objGuid)))))
+                if (!input.Contains(item.Guid.ToString()) && !input.Contains(objGuid))
                     Reader.Write(input);
             }
-            else if (!(input.Contains(item.Guid.ToString())))
+            else if (!input.Contains(item.Guid.ToString()))
                 Reader.Write(input);
 
         }

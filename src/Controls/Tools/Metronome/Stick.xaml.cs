@@ -38,8 +38,7 @@ namespace Main.Controls.Tools.Metronome
         /// </summary>
         public void SetTime(int time)
         {
-            Duration dur = new Duration(new TimeSpan(0, 0, 0, 0, time));
-            animation.Duration = dur;
+            animation.Duration = new Duration(new TimeSpan(0, 0, 0, 0, time));
         }
 
         public void Begin()

@@ -23,10 +23,10 @@ namespace Main.Controls.Tools.Chords.Classes
         public static string GetValueFromString(ref string str)
         {
             
-            str = str.Remove(0, (str.IndexOf(':') + 1));//Remove name
+            str = str.Remove(0, str.IndexOf(':') + 1);//Remove name
 
             string returnValue = str.Substring(0, str.IndexOf(':'));
-            str = str.Remove(0, (str.IndexOf(':') + 1));
+            str = str.Remove(0, str.IndexOf(':') + 1);
 
             return returnValue;
         }

@@ -22,7 +22,7 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
 		{
 			static Helper()
 			{
-				noteNameListLL = new System.Collections.Generic.LinkedList<string>();
+				noteNameListLL = new LinkedList<string>();
 				noteNameListLL.AddLast("A");
 				noteNameListLL.AddLast("Bb");
 				noteNameListLL.AddLast("B");
@@ -43,7 +43,7 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
 			/// </summary>
 			public static string GetNoteName(int fretNr, string stringName)
 			{
-				System.Collections.Generic.LinkedListNode<string> node = noteNameListLL.Find(stringName);
+				LinkedListNode<string> node = noteNameListLL.Find(stringName);
 				if(fretNr < 0)
 					return "X";
 				bool found = false;
@@ -58,7 +58,7 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
 				}
 				return node.Value;
 			}
-			private static System.Collections.Generic.LinkedList<string> noteNameListLL;
+			private static LinkedList<string> noteNameListLL;
 		}
 		/// <summary>
 		/// Open and muted notes sit left of the nut, one and a half nut widths out, instead of on a
@@ -112,7 +112,7 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
 		public PlayNote(int width, Note note, bool rotated, WoundString streng)
 		{
 			InitializeComponent();
-			this.story = this.Resources["test"] as Storyboard;
+			this.story = this.Resources["Flash"] as Storyboard;
 
 			Note = note;
 

@@ -64,11 +64,11 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
 			int fretIndex = pl.Note.FretNr;
 			if(pl.Note.OldFret != -3)
 				fretIndex = pl.Note.OldFret;
-			int string_index = pl.Note.StringNr;
+			int stringNr = pl.Note.StringNr;
 			if(fretIndex < 0)
 				fretIndex = 0;
 
-			fretBoard[fretIndex,string_index-1] = null;
+			fretBoard[fretIndex,stringNr-1] = null;
 			pl.Remove();
 		}
 		/// <summary>
@@ -76,11 +76,11 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
 		/// </summary>
 		public void RemoveAll()
 		{
-			int upperBound = fretBoard.GetUpperBound(0);
-			int x_upper_bound = fretBoard.GetUpperBound(1);
-			for(int i = 0; i <= upperBound; i++)
+			int fretUpperBound = fretBoard.GetUpperBound(0);
+			int stringUpperBound = fretBoard.GetUpperBound(1);
+			for(int i = 0; i <= fretUpperBound; i++)
 			{
-				for(int j = 0; j <= x_upper_bound; j++)
+				for(int j = 0; j <= stringUpperBound; j++)
 				{
 					if(fretBoard[i,j] != null)
 					{
@@ -93,11 +93,11 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
 
         public void ReverseAll(int x, int y)
         {
-            int upperBound = fretBoard.GetUpperBound(0);
-			int x_upper_bound = fretBoard.GetUpperBound(1);
-			for(int i = 0; i <= upperBound; i++)
+            int fretUpperBound = fretBoard.GetUpperBound(0);
+			int stringUpperBound = fretBoard.GetUpperBound(1);
+			for(int i = 0; i <= fretUpperBound; i++)
 			{
-				for(int j = 0; j <= x_upper_bound; j++)
+				for(int j = 0; j <= stringUpperBound; j++)
 				{
 					if(fretBoard[i,j] != null)
                         fretBoard[i,j].RotateNote(x,y);

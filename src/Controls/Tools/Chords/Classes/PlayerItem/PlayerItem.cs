@@ -123,11 +123,7 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
                 double a = deltaY / deltaX;
                 double b = p1.Y - a * p1.X;
 
-
-
-                double yCoord = a * note.XCoord + b;
-
-                note.YCoord = yCoord;
+                note.YCoord = a * note.XCoord + b;
             }
         }
 
@@ -169,7 +165,7 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
                 if ((note.PlayNote.GetCoord() > 0) && (note.PlayNote.GetCoord() < min))
                     min = note.PlayNote.GetCoord();
             }
-            if ((min != 9999))
+            if (min != 9999)
                 return max - (max - min) / 2;
 
             else
