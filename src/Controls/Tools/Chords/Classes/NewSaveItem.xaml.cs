@@ -23,7 +23,7 @@ namespace Main.Controls.Tools.Chords.Classes
 
         public PlayerItem.PlayerItem item;
 
-        string url;
+        string path;
         MenuItem selectedKey;
         NewLoadObject obj2;
         bool rightKey;
@@ -61,11 +61,11 @@ namespace Main.Controls.Tools.Chords.Classes
             {
                 if (item.IsChord)
                 {
-                    url = App.ChordPath.ToString();
+                    path = App.ChordPath.ToString();
                 }
                 else
                 {
-                    url = App.ScalesPath.ToString();
+                    path = App.ScalesPath.ToString();
                 }
 
                 // ItemsSource is bound once. Later key changes refill the same shared list.
@@ -74,7 +74,7 @@ namespace Main.Controls.Tools.Chords.Classes
                     listBox2.ItemsSource = SaveLoadHelper.ListNewLoadObjects;
                 }
 
-                SaveLoadHelper.LoadToList(selectedKeyName, url);
+                SaveLoadHelper.LoadToList(selectedKeyName, path);
 
                 listBox2.Items.SortDescriptions.Add(
                     new System.ComponentModel.SortDescription("Name", System.ComponentModel.ListSortDirection.Ascending));
@@ -88,7 +88,7 @@ namespace Main.Controls.Tools.Chords.Classes
 
         #region Saving
         /// <summary>
-        /// Called for each piece of the file at url while it is copied to temp.txt. The input is
+        /// Called for each piece of the file at path while it is copied to temp.txt. The input is
         /// echoed first, so anything added lands after the line that triggered it.
         /// </summary>
         private void TextReceiverSave(string input)
@@ -148,7 +148,7 @@ namespace Main.Controls.Tools.Chords.Classes
                 // The copy goes to temp.txt first. The writer is closed before Reader.Replace
                 // runs.
                 Reader.OpenWriter(App.UserPath + "\\temp.txt");
-                Reader.Read(url, TextReceiverSave);
+                Reader.Read(path, TextReceiverSave);
                 Reader.CloseWriter();
                 Reader.Replace();
                 closed(this, true);

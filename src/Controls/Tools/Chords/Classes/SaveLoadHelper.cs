@@ -73,10 +73,10 @@ namespace Main.Controls.Tools.Chords.Classes
         /// Returns the shared static list itself, so a later call clears and refills the list the
         /// caller holds.
         /// </summary>
-        public static List<NewLoadObject> LoadToList(string Key, string url)
+        public static List<NewLoadObject> LoadToList(string key, string path)
         {
             listNewLoadObjects.Clear();
-            Reader.Read(url, TextReceiver, Key);
+            Reader.Read(path, TextReceiver, key);
             return listNewLoadObjects;
         }
 
