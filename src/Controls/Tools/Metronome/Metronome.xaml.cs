@@ -113,13 +113,13 @@ namespace Main.Controls.Tools.Metronome
             // keeps the result within the slider's 40–208 range.
             int bpmCalc = (int)(60.0 / secDiff);
 
-            if (bpmCalc > 208)
+            if (bpmCalc > this.slider1.Maximum)
             {
-                bpmCalc = 208;
+                bpmCalc = (int)this.slider1.Maximum;
             }
-            else if (bpmCalc < 40)
+            else if (bpmCalc < this.slider1.Minimum)
             {
-                bpmCalc = 40;
+                bpmCalc = (int)this.slider1.Minimum;
             }
 
             this.slider1.Value = bpmCalc;
