@@ -34,11 +34,7 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
         {
             Note note = new Note(stringNr, fretNr);
             // Requires Instrument.fretboard to be loaded by AddFiles, because SetFile reads it.
-            // Fret −1 is drawn at the fret 0 position.
-            if (fretNr == -1)
-                note.XCoord = Helper.GetCoord(fretNr + 1);
-            else
-                note.XCoord = Helper.GetCoord(fretNr);
+            note.XCoord = Helper.GetCoord(fretNr);
             Helper.SetYCoordinate(note);
             SetFile(note, fretNr);
             notes.Insert(notes.Count, note);
@@ -62,11 +58,7 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
             n.OldFret = n.FretNr;
             n.FretNr = newFretNr;
             SetFile(n, n.FretNr);
-            // Fret −1 is drawn at the fret 0 position.
-            if (n.FretNr == -1)
-                n.XCoord = Helper.GetCoord(n.FretNr + 1);
-            else
-                n.XCoord = Helper.GetCoord(n.FretNr);
+            n.XCoord = Helper.GetCoord(n.FretNr);
 
             Helper.SetYCoordinate(n);
 
@@ -76,10 +68,7 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
         {
             foreach (Note item in notes)
             {
-                if (item.FretNr == -1)
-                    item.XCoord = Helper.GetCoord(item.FretNr + 1);
-                else
-                    item.XCoord = Helper.GetCoord(item.FretNr);
+                item.XCoord = Helper.GetCoord(item.FretNr);
                 Helper.SetYCoordinate(item);
             }
         }
@@ -94,10 +83,12 @@ namespace Main.Controls.Tools.Chords.Classes.PlayerItem
             /// <summary>
             /// Returns the midpoint between fret n−1 and fret n on a scale of this length. With
             /// scale 1200, fret 1 lands at about 1200 − 1200/2^(1/12) ≈ 67.4, and its midpoint is
-            /// about 33.7.
+            /// about 33.7. A muted note (fret −1) is drawn at the fret 0 position.
             /// </summary>
             public static float GetCoord(float fretNr)
             {
+                if (fretNr == -1)
+                    fretNr = 0;
                 float scale = App.instrument.Scale;
 
                 float previousFret = scale - (scale / (float)Math.Pow(2, (fretNr - 1) / 12));
