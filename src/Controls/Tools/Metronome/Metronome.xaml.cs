@@ -33,10 +33,18 @@ namespace Main.Controls.Tools.Metronome
             this.MouseUp += new MouseButtonEventHandler(this.Metronome_MouseUp);
 
             this.timer = new Timer();
-            this.timer.Period = 60000 / (int)this.slider1.Value;
+            this.timer.Period = this.BeatPeriod();
             this.timer.Mode = TimerMode.Periodic;
             this.timer.Resolution = 0;
             this.timer.Tick += new EventHandler(this.Tick);
+        }
+
+        /// <summary>
+        /// One beat in milliseconds at the slider's BPM.
+        /// </summary>
+        private int BeatPeriod()
+        {
+            return 60000 / (int)this.slider1.Value;
         }
 
         private void Metronome_MouseUp(object sender, EventArgs e)
@@ -131,13 +139,13 @@ namespace Main.Controls.Tools.Metronome
             if (this.timer.IsRunning)
             {
                 this.timer.Stop();
-                this.timer.Period = 60000 / (int)this.slider1.Value;
+                this.timer.Period = this.BeatPeriod();
                 this.stick1.SetTime(this.timer.Period);
                 this.timer.Start();
             }
             else
             {
-                this.timer.Period = 60000 / (int)this.slider1.Value;
+                this.timer.Period = this.BeatPeriod();
             }
 
             e.Handled = true;
@@ -148,13 +156,13 @@ namespace Main.Controls.Tools.Metronome
             if (this.timer.IsRunning)
             {
                 this.timer.Stop();
-                this.timer.Period = 60000 / (int)this.slider1.Value;
+                this.timer.Period = this.BeatPeriod();
                 this.timer.Start();
                 this.stick1.SetTime(this.timer.Period);
             }
             else
             {
-                this.timer.Period = 60000 / (int)this.slider1.Value;
+                this.timer.Period = this.BeatPeriod();
             }
 
             (this.Resources["FadeOutSpeed"] as Storyboard).Begin(this);
